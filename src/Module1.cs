@@ -10,7 +10,7 @@ namespace textbox_and_listbox
 	{
 		public static OleDbConnection cn = new OleDbConnection("provider=microsoft.jet.oledb.4.0;data source=" + Application.StartupPath + @"\data.mdb");
 		[System.STAThread()]
-		public static void main()
+		public static void Main()
 		{
 			try
 			{
