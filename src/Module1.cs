@@ -17,14 +17,13 @@ namespace textbox_and_listbox
 				// The shared connection is opened once before the form runs and stays open for
 				// every lookup.
 				cn.Open();
-				Form1 _exit = new Form1();
-				_exit.ShowDialog();
+				new Form1().ShowDialog();
 			}
 			catch (System.Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
 				// Any failure opening the database or running the form ends in this single alert.
-				Interaction.MsgBox("البيانات غير متوفرة", Microsoft.VisualBasic.MsgBoxStyle.Critical, "تنبيه");
+				Interaction.MsgBox("البيانات غير متوفرة", MsgBoxStyle.Critical, "تنبيه");
 				ProjectData.ClearProjectError();
 			}
 		}
