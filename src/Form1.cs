@@ -163,7 +163,7 @@ namespace textbox_and_listbox
 			da.Fill(ds, "stock1");
 			ListBox2.Items.Clear();
 			ListBox2.BeginUpdate();
-			bool _tem = false;
+			bool matched = false;
 			foreach (DataRow r in ds.Tables["stock1"].Rows)
 			{
 				// A caret at position 0 means the box was cleared or the cursor sits at the start,
@@ -181,13 +181,13 @@ namespace textbox_and_listbox
 				selec = TextBox1.SelectionStart;
 
 				ListBox2.Items.Add(r["stock_no"]);
-				_tem = true;
+				matched = true;
 			}
 
 			ListBox2.EndUpdate();
 			// With no rows, the previous matching text is restored and the caret placed one past
 			// where it was, undoing the keystroke.
-			if (_tem == false)
+			if (matched == false)
 			{
 				TextBox1.Text = stoc;
 				TextBox1.SelectionStart = selec + 1;
@@ -195,7 +195,7 @@ namespace textbox_and_listbox
 				ListBox2.Visible = false;
 			}
 			// The list shows only when there are matches and the box is not empty.
-			if (_tem == false | (Operators.CompareString(TextBox1.Text, "", false) == 0))
+			if (matched == false | (Operators.CompareString(TextBox1.Text, "", false) == 0))
 				ListBox2.Visible = false;
 			else
 			{
