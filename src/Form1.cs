@@ -157,7 +157,7 @@ namespace textbox_and_listbox
 			var da = new OleDbDataAdapter(
 				"select stock_no from STOCK_CARD where stock_no like ?",
 				Module1.cn);
-			da.SelectCommand.Parameters.AddWithValue("@stock_no", Microsoft.VisualBasic.Strings.Mid(Microsoft.VisualBasic.Strings.Trim(TextBox1.Text), 1) + "%");
+			da.SelectCommand.Parameters.AddWithValue("@stock_no", Strings.Mid(Strings.Trim(TextBox1.Text), 1) + "%");
 
 			DataSet ds = new DataSet();
 			da.Fill(ds, "stock1");
@@ -195,7 +195,7 @@ namespace textbox_and_listbox
 				ListBox2.Visible = false;
 			}
 			// The list shows only when there are matches and the box is not empty.
-			if (matched == false | (Operators.CompareString(TextBox1.Text, "", false) == 0))
+			if (matched == false | TextBox1.Text == "")
 				ListBox2.Visible = false;
 			else
 			{
@@ -211,8 +211,8 @@ namespace textbox_and_listbox
 
 		private void ListBox2_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			// Only Enter (character code 13) copies the selected entry into the box.
-			if (Microsoft.VisualBasic.Strings.Asc(e.KeyChar) == Conversions.ToDouble("13"))
+			// Only Enter copies the selected entry into the box.
+			if (e.KeyChar == ControlChars.Cr)
 			{
 				TextBox1.Text = Conversions.ToString(ListBox2.SelectedItem);
 				ListBox2.Visible = false;
